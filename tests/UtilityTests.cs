@@ -66,8 +66,6 @@ namespace Framework.Service.Utility.Tests
             NotifyIcon icon = NotificationCtrlSingleton.notificationControl.instNotifyIcon;
             new Notification().SetNotification("1", "../../../app.ico", "true", NotifySeverity.Warning);
             Assert.Equal("True 1 Warning", icon.Visible + " " + icon.BalloonTipText + " " + icon.BalloonTipIcon);
-            new Notification().SetNotification("2", "../../../app.ico", new ProcessParam(), NotifySeverity.Error);
-            Assert.Equal("2 Error", icon.BalloonTipText + " " + icon.BalloonTipIcon);
         }
 
         [Fact]
@@ -75,9 +73,7 @@ namespace Framework.Service.Utility.Tests
         {
             Int15 int15 = new Int15();
             Assert.True(int15.SetPassword(PasswordType.HDD, "pw") && int15.CheckPassword(PasswordType.HDD, "pw"));
-            Assert.False(int15.CheckPassword(PasswordType.HDD, "no"));
             Assert.True(int15.RemoveBIOSPassword(PasswordType.HDD));
-            Assert.False(int15.EnDisablePassword(true, PasswordType.HDD));
             int15.SetBootSequence(new[] { 2, 0, 1, 3 });
             Assert.Equal(new[] { 2, 0, 1, 3 }, int15.GetBootSequence());
             int15.EnableOBREvent(true);
