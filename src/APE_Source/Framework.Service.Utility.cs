@@ -117,7 +117,7 @@ namespace Framework.Service.Utility
         static Int15()
         {
             //Check which method is called for INT 15
-            bool flag = false;
+            bool bFoundWMI = false;
            
             RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Alririo\\Empowering Technology 3.0\\Framework", false);
 
@@ -125,19 +125,18 @@ namespace Framework.Service.Utility
             {
                 if (regKey.GetValue("ForceInt15").ToString() == "0")
                 {
-                    flag = Int15Controller.GetInt15Instance();
+                    bFoundWMI = Int15Controller.GetInt15Instance();
                 }
                 regKey.Close();
             }
             else
             {
-                flag = Int15Controller.GetInt15Instance();
+                bFoundWMI = Int15Controller.GetInt15Instance();
             }
          
-            if (flag)
+            if (bFoundWMI)
             {
                 bUseWMI = true;
-            Utility_Int15_Lib tempLibInt15 = new Utility_Int15_Lib();
             }
             else
             {
@@ -291,8 +290,6 @@ namespace Framework.Service.Utility
         {
             if (!bUseWMI)
                 instInt15.ClearOBRState();
-            else
-            { }
             
         }
 
