@@ -56,23 +56,23 @@ namespace Framework.Service.Utility
 
     public class Configuration
     {
-        public void Write(string eAPName, SettingScope GlobalSetting, string VariableName, string VariableValue, ArrayList aryParams)
+        public void Write(string eAPName, SettingScope Scope, string VariableName, string VariableValue, ArrayList aryParams)
         {
-            Utility_Config_Lib.Write(eAPName, GlobalSetting, VariableName, VariableValue, aryParams);
+            Utility_Config_Lib.Write(eAPName, Scope, VariableName, VariableValue, aryParams);
         }
-        public ArrayList Read(string eAPName, SettingScope GlobalSetting, string VariableName)
+        public ArrayList Read(string eAPName, SettingScope Scope, string VariableName)
         {
-            return Utility_Config_Lib.Read(eAPName, GlobalSetting, VariableName);
-        }
-
-        public bool Exist(string eAPName, SettingScope GlobalSetting, string VariableName)
-        {
-            return Utility_Config_Lib.Exist(eAPName, GlobalSetting, VariableName);
+            return Utility_Config_Lib.Read(eAPName, Scope, VariableName);
         }
 
-        public void Remove(string eAPName, SettingScope GlobalSetting, string VariableName)
+        public bool Exist(string eAPName, SettingScope Scope, string VariableName)
         {
-            Utility_Config_Lib.Remove(eAPName, GlobalSetting, VariableName);
+            return Utility_Config_Lib.Exist(eAPName, Scope, VariableName);
+        }
+
+        public void Remove(string eAPName, SettingScope Scope, string VariableName)
+        {
+            Utility_Config_Lib.Remove(eAPName, Scope, VariableName);
         }
     }
 

@@ -51,32 +51,32 @@ namespace Framework.Utility.CommonFunctions
 
     public class Utility_Config_Lib
     {
-        private static RegistryKey OpenConfigKey(string eAPName, SettingScope GlobalSetting) =>
-            new Utility_Registry_Lib().CreateSubKey(GlobalSetting == SettingScope.GlobalSetting ? RegistryRoot.LocalMachine : RegistryRoot.CurrentUser, "Software\\Alririo\\Empowering Technology 3.0\\" + eAPName);
+        private static RegistryKey OpenConfigKey(string eAPName, SettingScope Scope) =>
+            new Utility_Registry_Lib().CreateSubKey(Scope == SettingScope.GlobalSetting ? RegistryRoot.LocalMachine : RegistryRoot.CurrentUser, "Software\\Alririo\\Empowering Technology 3.0\\" + eAPName);
 
-        public static void Write(string eAPName, SettingScope GlobalSetting, string VariableName, string VariableValue, ArrayList aryParams)
+        public static void Write(string eAPName, SettingScope Scope, string VariableName, string VariableValue, ArrayList aryParams)
         {
             ArrayList aryValues = new ArrayList { VariableValue };
             if (aryParams != null)
                 aryValues.AddRange(aryParams);
-            using (RegistryKey regKey = OpenConfigKey(eAPName, GlobalSetting))
+            using (RegistryKey regKey = OpenConfigKey(eAPName, Scope))
                 regKey.SetValue(VariableName, aryValues.Count == 1 ? (object)VariableValue : aryValues.ToArray(typeof(string)));
         }
 
-        public static ArrayList Read(string eAPName, SettingScope GlobalSetting, string VariableName)
+        public static ArrayList Read(string eAPName, SettingScope Scope, string VariableName)
         {
-            using (RegistryKey regKey = OpenConfigKey(eAPName, GlobalSetting))
+            using (RegistryKey regKey = OpenConfigKey(eAPName, Scope))
             {
                 object objValue = regKey.GetValue(VariableName);
                 return new ArrayList(objValue as string[] ?? (objValue == null ? new string[0] : new[] { objValue.ToString() }));
             }
         }
 
-        public static bool Exist(string eAPName, SettingScope GlobalSetting, string VariableName) => Read(eAPName, GlobalSetting, VariableName).Count > 0;
+        public static bool Exist(string eAPName, SettingScope Scope, string VariableName) => Read(eAPName, Scope, VariableName).Count > 0;
 
-        public static void Remove(string eAPName, SettingScope GlobalSetting, string VariableName)
+        public static void Remove(string eAPName, SettingScope Scope, string VariableName)
         {
-            using (RegistryKey regKey = OpenConfigKey(eAPName, GlobalSetting))
+            using (RegistryKey regKey = OpenConfigKey(eAPName, Scope))
                 regKey.DeleteValue(VariableName, false);
         }
     }
