@@ -61,7 +61,7 @@ namespace Framework.Service.Utility.Tests
         }
 
         [Fact]
-        public void NotificationShowsEachOverloadsBalloon()
+        public void NotificationShowsBalloon()
         {
             NotifyIcon icon = NotificationCtrlSingleton.notificationControl.instNotifyIcon;
             new Notification().SetNotification("1", "../../../app.ico", "true", NotifySeverity.Warning);
